@@ -56,6 +56,8 @@ namespace Coursework
         protected override void LoadContent()
         {
             effect = new BasicEffect(GraphicsDevice);
+            // Both sides of every face are drawn, so the quads' winding does not matter.
+            GraphicsDevice.RasterizerState = RasterizerState.CullNone;
             effect.Projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4,
                 GraphicsDevice.Viewport.AspectRatio, 0.1f, 1000.0f);
 
@@ -89,10 +91,10 @@ namespace Coursework
         {
             Vector3 normal = Vector3.Normalize(Vector3.Cross(a, b));
             Vector3[] points = { corner, corner + a, corner + b, corner + b, corner + a, corner + a + b };
-            Vector2[] texture = { Vector2.Zero, Vector2.UnitX, Vector2.UnitY, Vector2.UnitY, Vector2.UnitX, Vector2.One };
-            for (int i = 0; i < points.Length; i++)
+            foreach (Vector3 point in points)
             {
-                vertices.Add(new VertexPositionNormalTexture(points[i], normal, texture[i]));
+                // No texture is drawn, so the texture coordinate is left at zero.
+                vertices.Add(new VertexPositionNormalTexture(point, normal, Vector2.Zero));
             }
         }
 
@@ -198,7 +200,6 @@ namespace Coursework
         protected override void Draw(GameTime gameTime)
         {
             GraphicsDevice.Clear(new Color(fog.colour));
-            GraphicsDevice.RasterizerState = RasterizerState.CullNone;
 
             effect.View = camera.getViewMatrix();
             effect.LightingEnabled = true;
