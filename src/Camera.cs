@@ -46,14 +46,14 @@ namespace Coursework
         private float degreesToTurn;
 
         /// <summary>
-        /// The restricted branch tests the field before it is set from the restricted argument, so
-        /// it reflects the previous state, and false on the first call.
+        /// When restricted, the view is forced to the player facing and that facing is kept for
+        /// grid walks.
         /// </summary>
         public void initCam(Vector3 initCamPos, Looking look, PlayerDirection facing,
             bool restricted)
         {
 
-            if (restrictedCam)
+            if (restricted)
             {
                 Looking l = look;
                 // In restricted mode the view is forced to match the player facing, which relies

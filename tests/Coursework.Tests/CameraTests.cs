@@ -29,6 +29,13 @@ namespace Coursework.Tests
             for (int i = 0; i < 18; i++)
                 camera.update();
             assertNear(Vector3.Right, camera.getTarget());
+
+            // A restricted start looks and walks the way the player faces.
+            Camera facingEast = new Camera();
+            facingEast.initCam(start, Looking.FORWARD, PlayerDirection.EAST, true);
+            Assert.Equal(Vector3.Right, facingEast.getTarget());
+            facingEast.walkForward();
+            Assert.Equal(start + new Vector3(0.5f, 0, 0), facingEast.getCamPosition());
         }
 
         [Fact]
