@@ -65,24 +65,21 @@ namespace Coursework
             get { return light0Enabled; }
         }
 
-        /// <summary>
-        /// The leading semicolon is an empty statement and has no effect.
-        /// </summary>
         public Vector3 lite0Colour
         {
-            set { ; light0Colour = value; }
+            set { light0Colour = value; }
             get { return light0Colour; }
         }
 
         public Vector3 lite0Direction
         {
-            set { ; light0Direction = value; }
+            set { light0Direction = value; }
             get { return light0Direction; }
         }
 
         public Vector3 lite0SpecularColour
         {
-            set { ; light0SpecularColour = value; }
+            set { light0SpecularColour = value; }
             get { return light0SpecularColour; }
         }
 
