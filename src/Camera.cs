@@ -55,10 +55,9 @@ namespace Coursework
 
             if (restricted)
             {
-                Looking l = look;
                 // In restricted mode the view is forced to match the player facing, which relies
                 // on the Looking and PlayerDirection values lining up.
-                if (l != (Looking)facing)
+                if (look != (Looking)facing)
                 {
                    
                     look = (Looking)facing;
