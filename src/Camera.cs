@@ -247,10 +247,7 @@ namespace Coursework
             return viewMatrix;
         }
 
-        /// <summary>
-        /// Returns the view direction, not the world point the camera aims at.
-        /// </summary>
-        public Vector3 getTarget()
+        public Vector3 getLookAt()
         {
             return lookAt;
         }

@@ -28,12 +28,12 @@ namespace Coursework.Tests
             camera.setStillToTurnClockwise();
             for (int i = 0; i < 18; i++)
                 camera.update();
-            assertNear(Vector3.Right, camera.getTarget());
+            assertNear(Vector3.Right, camera.getLookAt());
 
             // A restricted start looks and walks the way the player faces.
             Camera facingEast = new Camera();
             facingEast.initCam(start, Looking.FORWARD, PlayerDirection.EAST, true);
-            Assert.Equal(Vector3.Right, facingEast.getTarget());
+            Assert.Equal(Vector3.Right, facingEast.getLookAt());
             facingEast.walkForward();
             Assert.Equal(start + new Vector3(0.5f, 0, 0), facingEast.getCamPosition());
         }
@@ -50,11 +50,11 @@ namespace Coursework.Tests
             Assert.Equal(start + new Vector3(0.5f, 0.5f, -0.5f), camera.getCamPosition());
             camera.lookRight();
             camera.lookUp();
-            Assert.True(camera.getTarget().X > 0 && camera.getTarget().Y > 0);
+            Assert.True(camera.getLookAt().X > 0 && camera.getLookAt().Y > 0);
 
             camera.resetCam();
             Assert.Equal(start, camera.getCamPosition());
-            Assert.Equal(Vector3.Forward, camera.getTarget());
+            Assert.Equal(Vector3.Forward, camera.getLookAt());
 
             camera.setRestrictedState(true);
             camera.moveForward();
